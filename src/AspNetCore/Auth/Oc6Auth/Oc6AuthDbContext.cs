@@ -4,9 +4,6 @@
  */
 using Microsoft.AspNetCore.DataProtection.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore;
-using Veldevo.Library.AspNetCore.Auth.Oc6Auth.Model;
-using Veldevo.Library.AspNetCore.Auth.Oc6Auth.Model.Api;
-using Veldevo.Library.AspNetCore.Auth.Oc6Auth.Model.Identity;
 
 // ReSharper disable RedundantContextInitializer
 
