@@ -114,7 +114,7 @@ namespace Veldevo.Library.Time
         public override int GetHashCode() => HashCode.Combine(Date, Time);
 
         /// <inheritdoc/>
-        public override string ToString() => $"{Date:yyyy-MM-dd}T{Time:HH:mm:ss}Z";
+        public override string ToString() => string.Create(System.Globalization.CultureInfo.InvariantCulture, $"{Date:yyyy-MM-dd}T{Time:HH:mm:ss}Z");
 
         /// <summary>Returns a new instance with the specified number of seconds added.</summary>
         public SimpleDateTime AddSeconds(int seconds)
