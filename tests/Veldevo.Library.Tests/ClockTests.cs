@@ -17,6 +17,15 @@ namespace Veldevo.Library.Tests
             using var later = provider.CreateScope();
             return (first, again, later.ServiceProvider.GetRequiredService<T>());
         }
+
+        /// <summary>Checks that a scoped clock is one instance within a scope and reads a later time in a later scope.</summary>
+        public static T AssertOneTimePerScope<T>(IServiceCollection services, Func<T, DateTimeOffset> utcNow) where T : notnull
+        {
+            var (first, again, later) = Resolve<T>(services);
+            Assert.Same(first, again);
+            Assert.True(utcNow(later) > utcNow(first));
+            return first;
+        }
     }
 }
 
@@ -31,9 +40,7 @@ namespace Veldevo.Library.Tests.AspNetCoreClock
         {
             Assert.Equal(Clock.At, Clock.Resolve<IDateTimeOffsetService>(new ServiceCollection().AddFixedDateTimeOffsetService(Clock.At)).Later.UtcNow);
 
-            var (first, again, later) = Clock.Resolve<IDateTimeOffsetService>(new ServiceCollection().AddScopedDateTimeOffsetService());
-            Assert.Same(first, again);
-            Assert.True(later.UtcNow > first.UtcNow);
+            Clock.AssertOneTimePerScope<IDateTimeOffsetService>(new ServiceCollection().AddScopedDateTimeOffsetService(), clock => clock.UtcNow);
         }
     }
 }
@@ -51,9 +58,7 @@ namespace Veldevo.Library.Tests.LibraryClock
             Assert.Equal(Clock.At, fixedClock.UtcNow);
             Assert.Equal(new SimpleDateTime(2024, 1, 31, 23, 59, 59), fixedClock.SimpleDateTime);
 
-            var (first, again, later) = Clock.Resolve<IDateTimeOffsetService>(new ServiceCollection().AddScopedDateTimeOffsetService());
-            Assert.Same(first, again);
-            Assert.True(later.UtcNow > first.UtcNow);
+            var first = Clock.AssertOneTimePerScope<IDateTimeOffsetService>(new ServiceCollection().AddScopedDateTimeOffsetService(), clock => clock.UtcNow);
             Assert.Equal(new SimpleDateTime(first.UtcNow), first.SimpleDateTime);
         }
     }
@@ -73,9 +78,7 @@ namespace Veldevo.Library.Tests.TimeServiceClock
             Assert.Equal(Clock.At, fixedClock.Specific);
             Assert.Equal(new SimpleDateTime(2024, 1, 31, 23, 59, 59), fixedClock.SimpleDateTime);
 
-            var (first, again, later) = Clock.Resolve<IDateTimeOffsetService>(new ServiceCollection().AddScopedDateTimeOffsetService());
-            Assert.Same(first, again);
-            Assert.True(later.UtcNow > first.UtcNow);
+            Clock.AssertOneTimePerScope<IDateTimeOffsetService>(new ServiceCollection().AddScopedDateTimeOffsetService(), clock => clock.UtcNow);
         }
 
         [Fact]
