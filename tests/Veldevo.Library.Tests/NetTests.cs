@@ -32,6 +32,7 @@ public class NetTests
             app.MapPut("/items/{id}", (string id, Item item) => item with { Name = item.Name + id });
             app.MapPost("/created", (Item item) => Results.Created("/items/1", item));
             app.MapDelete("/items/{id}", (string id) => id == "1" ? Results.Ok() : Results.NotFound());
+            app.MapMethods("/bad", ["POST", "PUT"], () => Results.BadRequest(new Item("bad input")));
         }, kestrel: true);
         RestClient RestClientFor(string? apiKey) => Client<RestClient>((s, c) => s.AddRestClient(c), new()
         {
@@ -46,6 +47,8 @@ public class NetTests
         Assert.Equal(HttpStatusCode.Created, await client.PostResponse(new Item("new"), "created"));
         Assert.True(await client.Delete<Item>("items", "1"));
         Assert.False(await client.Delete<Item>("items", "2"));
+        await Assert.ThrowsAsync<HttpRequestException>(() => client.Post(new Item("new"), "bad"));
+        await Assert.ThrowsAsync<HttpRequestException>(() => client.Put(new Item("new"), "bad"));
         Assert.Equal(new Item("7"), await RestClientFor(null).Get<Item>("items", "7"));
     }
 

@@ -28,6 +28,7 @@ public abstract class RestClientBase : IDisposable
     protected async Task<TOut> PostAsync<TIn, TOut>(TIn dto, params object[] paths)
     {
         var textStream = await HttpClient.PostAsJsonAsync(FromPaths(paths), dto);
+        textStream.EnsureSuccessStatusCode();
 
         return await textStream.Content.ReadFromJsonAsync<TOut>() ?? throw new JsonException($"Failed to post data.");
     }
@@ -44,6 +45,7 @@ public abstract class RestClientBase : IDisposable
     protected async Task<TOut> PutAsync<TIn, TOut>(TIn dto, params object[] paths)
     {
         var textStream = await HttpClient.PutAsJsonAsync(FromPaths(paths), dto);
+        textStream.EnsureSuccessStatusCode();
         return await textStream.Content.ReadFromJsonAsync<TOut>() ?? throw new JsonException($"Failed to put data.");
     }
 
