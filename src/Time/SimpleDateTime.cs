@@ -152,7 +152,7 @@ namespace Veldevo.Library.Time
                 System.Globalization.DateTimeStyles.RoundtripKind,
                 out DateTimeOffset dto))
             {
-                result = new SimpleDateTime(dto);
+                result = new SimpleDateTime(dto.UtcDateTime);
                 return true;
             }
             result = default;

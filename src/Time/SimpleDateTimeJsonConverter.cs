@@ -11,7 +11,7 @@ namespace Veldevo.Library.Time
         /// <inheritdoc/>
         public override SimpleDateTime Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
         {
-            return new SimpleDateTime(reader.GetDateTime());
+            return new SimpleDateTime(reader.GetDateTimeOffset().UtcDateTime);
         }
 
         /// <inheritdoc/>

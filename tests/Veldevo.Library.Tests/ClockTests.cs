@@ -84,15 +84,20 @@ namespace Veldevo.Library.Tests.TimeServiceClock
         [Fact]
         public void ScopeLocalGivesTheZonesTime()
         {
-            var zone = TimeZoneInfo.CreateCustomTimeZone("Plus5", TimeSpan.FromHours(5), "Plus5", "Plus5");
+            // Standard time +5, and daylight saving time (+6) all year but the last moment of it.
+            var summer = TimeZoneInfo.AdjustmentRule.CreateAdjustmentRule(DateTime.MinValue, DateTime.MaxValue.Date, TimeSpan.FromHours(1),
+                TimeZoneInfo.TransitionTime.CreateFixedDateRule(new DateTime(1, 1, 1), 1, 1),
+                TimeZoneInfo.TransitionTime.CreateFixedDateRule(new DateTime(1, 1, 1, 23, 59, 59, 999), 12, 31));
+            var zone = TimeZoneInfo.CreateCustomTimeZone("Plus5", TimeSpan.FromHours(5), "Plus5", "Plus5", "Plus6", [summer]);
             var clock = Clock.Resolve<IDateTimeOffsetService>(new ServiceCollection().AddScopeLocalDateTimeOffsetService(zone)).First;
 
-            Assert.Equal(TimeSpan.FromHours(5), clock.Specific.Offset);
+            Assert.Equal(TimeSpan.FromHours(6), clock.Specific.Offset);
             Assert.Equal(clock.UtcNow, clock.Specific);
-            Assert.Equal(new SimpleDateTime(clock.UtcNow.AddHours(5).DateTime), clock.SimpleDateTime);
+            Assert.Equal(new SimpleDateTime(clock.UtcNow.AddHours(6).DateTime), clock.SimpleDateTime);
 
             var danish = Clock.Resolve<IDateTimeOffsetService>(new ServiceCollection().AddDanishScopeLocalDateTimeOffsetService()).First;
-            Assert.Equal(TimeSpan.FromHours(1), danish.Specific.Offset);
+            var danishZone = TimeZoneInfo.FindSystemTimeZoneById(IDateTimeOffsetServiceIServiceCollectionExtensions.DanishTimeZoneId);
+            Assert.Equal(danishZone.GetUtcOffset(danish.UtcNow), danish.Specific.Offset);
         }
     }
 }

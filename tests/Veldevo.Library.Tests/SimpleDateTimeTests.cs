@@ -40,10 +40,13 @@ public class SimpleDateTimeTests
             Assert.True(tryParse("2024-01-31T23:59:59Z", out var parsed));
             Assert.Equal(last, parsed);
             Assert.False(tryParse("31st of January", out _));
+            Assert.True(tryParse("2024-02-01T01:59:59+02:00", out var shifted));
+            Assert.Equal(last, shifted);
 
             var json = JsonSerializer.Serialize(last);
             Assert.Equal("\"2024-01-31T23:59:59Z\"", json);
             Assert.Equal(last, JsonSerializer.Deserialize<T>(json));
+            Assert.Equal(last, JsonSerializer.Deserialize<T>("\"2024-02-01T01:59:59+02:00\""));
         }
         finally
         {

@@ -120,7 +120,7 @@ public readonly struct SimpleDateTime : IComparable, IComparable<SimpleDateTime>
 	/// Initializes a new instance of the <see cref="SimpleDateTime"/> structure from the specified <see cref="DateTimeOffset"/>.
 	/// </summary>
 	/// <param name="dateTime"></param>
-	public SimpleDateTime(DateTimeOffset dateTime) : this(dateTime.Year, dateTime.Month, dateTime.Day, dateTime.Hour, dateTime.Minute, dateTime.Second) { }
+	public SimpleDateTime(DateTimeOffset dateTime) : this(dateTime.UtcDateTime) { }
 
 	/// <summary>
 	/// Converts the <see cref="SimpleDateTime"/> structure from local prospective to a computed unix timestamp, resulting in a <see cref="DateTimeOffset"/> value.

@@ -32,7 +32,7 @@ public static class IDateTimeOffsetServiceIServiceCollectionExtensions
 
     /// <summary>
     ///     Adds a Scoped instance which is equal to <see cref="DateTimeOffset.UtcNow" /> and the specific is the same
-    ///     as <see cref="DateTime.Now" /> depending on <see cref="TimeZoneInfo.BaseUtcOffset" />.
+    ///     as <see cref="DateTime.Now" /> depending on <see cref="TimeZoneInfo.GetUtcOffset(DateTimeOffset)" />.
     /// </summary>
     /// <param name="services"></param>
     /// <param name="timeZone"></param>
@@ -44,7 +44,7 @@ public static class IDateTimeOffsetServiceIServiceCollectionExtensions
 
     /// <summary>
     ///     Adds a Scoped instance which is equal to <see cref="DateTimeOffset.UtcNow" /> and the specific is the same
-    ///     as <see cref="DateTime.Now" /> depending on <see cref="TimeZoneInfo.BaseUtcOffset" /> using Europe/Denmark as
+    ///     as <see cref="DateTime.Now" /> depending on <see cref="TimeZoneInfo.GetUtcOffset(DateTimeOffset)" /> using Europe/Denmark as
     ///     <see cref="TimeZoneInfo" />.
     /// </summary>
     /// <param name="services"></param>

@@ -17,7 +17,7 @@ internal class ScopeLocalDateTimeOffsetService : ScopeDateTimeOffsetService
 	/// <summary>
 	/// The configured time, using the user's timezone transforms to the same result as <see cref="DateTime.Now"/>.
 	/// </summary>
-	public override DateTimeOffset Specific => UtcNow.ToOffset(timeZone.BaseUtcOffset);
+	public override DateTimeOffset Specific => TimeZoneInfo.ConvertTime(UtcNow, timeZone);
 
 	/// <summary>
 	/// The configured time, using the user's timezone transforms to the same result as <see cref="DateTime.Now"/>.
