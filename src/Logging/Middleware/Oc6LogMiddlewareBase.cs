@@ -51,11 +51,9 @@ namespace Veldevo.Library.Logging.Middleware
                 LogLevel.None => Console.Out,
                 _ => Console.Out
             };
-            // The prefix, the JSON and the newline are three separate writes, so lines from
-            // concurrent requests can interleave on the console.
-            console.Write(LogPrefix);
-            console.Write(logText);
-            console.WriteLine();
+            // The prefix, the JSON and the newline go out in one write, so lines from concurrent
+            // requests can't interleave on the console.
+            console.WriteLine($"{LogPrefix}{logText}");
         }
 
         /// <summary>
