@@ -26,7 +26,6 @@ namespace Veldevo.Library.Time
     /// </summary>
     public static class IDateTimeOffsetServiceIServiceCollectionExtensions
     {
-        // ✅ Scoped — registers <see cref="ScopeDateTimeOffsetService"/>, which fixes the clock once per scope.
         /// <summary>
         /// Registers <see cref="ScopeDateTimeOffsetService"/> as the scoped implementation of <see cref="IDateTimeOffsetService"/>.
         /// The clock is captured once per scope, providing a consistent timestamp throughout the request or operation.
@@ -38,7 +37,6 @@ namespace Veldevo.Library.Time
             return services.AddScoped<IDateTimeOffsetService, ScopeDateTimeOffsetService>();
         }
 
-        // ✅ Fixed — registers <see cref="FixedDateTimeOffsetService"/>, which always returns the supplied time.
         /// <summary>
         /// Registers <see cref="FixedDateTimeOffsetService"/> as a scoped implementation of <see cref="IDateTimeOffsetService"/>
         /// that always returns the specified UTC time. Useful for deterministic behaviour in tests and seeding.
