@@ -27,16 +27,16 @@ public abstract class RestClientBase : IDisposable
 
     protected async Task<TOut> PostAsync<TIn, TOut>(TIn dto, params object[] paths)
     {
-        var textStream = await HttpClient.PostAsJsonAsync(FromPaths(paths), dto);
-        textStream.EnsureSuccessStatusCode();
+        var response = await HttpClient.PostAsJsonAsync(FromPaths(paths), dto);
+        response.EnsureSuccessStatusCode();
 
-        return await textStream.Content.ReadFromJsonAsync<TOut>() ?? throw new JsonException($"Failed to post data.");
+        return await response.Content.ReadFromJsonAsync<TOut>() ?? throw new JsonException($"Failed to post data.");
     }
 
     protected async Task<HttpStatusCode> PostResponseAsync<TDto>(TDto dto, params object[] paths)
     {
-        var textStream = await HttpClient.PostAsJsonAsync(FromPaths(paths), dto);
-        return textStream.StatusCode;
+        var response = await HttpClient.PostAsJsonAsync(FromPaths(paths), dto);
+        return response.StatusCode;
     }
 
     protected async Task<TDto> PutAsync<TDto>(TDto dto, params object[] paths)
@@ -44,15 +44,15 @@ public abstract class RestClientBase : IDisposable
 
     protected async Task<TOut> PutAsync<TIn, TOut>(TIn dto, params object[] paths)
     {
-        var textStream = await HttpClient.PutAsJsonAsync(FromPaths(paths), dto);
-        textStream.EnsureSuccessStatusCode();
-        return await textStream.Content.ReadFromJsonAsync<TOut>() ?? throw new JsonException($"Failed to put data.");
+        var response = await HttpClient.PutAsJsonAsync(FromPaths(paths), dto);
+        response.EnsureSuccessStatusCode();
+        return await response.Content.ReadFromJsonAsync<TOut>() ?? throw new JsonException($"Failed to put data.");
     }
 
     protected async Task<HttpStatusCode> PutResponseAsync<TDto>(TDto dto, params object[] paths)
     {
-        var textStream = await HttpClient.PutAsJsonAsync(FromPaths(paths), dto);
-        return textStream.StatusCode;
+        var response = await HttpClient.PutAsJsonAsync(FromPaths(paths), dto);
+        return response.StatusCode;
     }
 
     protected async Task<bool> DeleteAsync<TDto>(params object[] paths)
