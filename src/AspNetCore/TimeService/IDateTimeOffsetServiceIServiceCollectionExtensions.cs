@@ -13,7 +13,7 @@ namespace Veldevo.Library.AspNetCore.TimeService
 
         public static IServiceCollection AddFixedDateTimeOffsetService(this IServiceCollection services, DateTimeOffset utcNow)
         {
-            return services.AddScoped<IDateTimeOffsetService>((IServiceProvider _) => new FixedDateTimeOffsetService(utcNow));
+            return services.AddScoped<IDateTimeOffsetService>(_ => new FixedDateTimeOffsetService(utcNow));
         }
 
     }
