@@ -19,7 +19,7 @@ namespace Veldevo.Library.Tests
         }
 
         /// <summary>Checks that a scoped clock is one instance within a scope and reads a later time in a later scope.</summary>
-        public static T AssertOneTimePerScope<T>(IServiceCollection services, Func<T, DateTimeOffset> utcNow) where T : notnull
+        public static T AssertOneTimePerScope<T>(IServiceCollection services, Func<T, DateTimeOffset> utcNow) where T : class
         {
             var (first, again, later) = Resolve<T>(services);
             Assert.Same(first, again);
